@@ -1,0 +1,7 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class AllTutorials : MonoBehaviour {
+	public Transform MainObjective;
+}

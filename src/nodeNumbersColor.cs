@@ -33,8 +33,7 @@ public class nodeNumbersColor : MonoBehaviour {
 		if ((!fallOn)&&(FadeAlpha>0)&&!(timer>=0))
 		{
 			FadeTime+=Time.deltaTime*1.4f*speed;
-			// Fade-out restarts from 255, not 200, so the first frames jump upward before falling.
-			FadeAlpha=(int)Mathf.Lerp(255,0,FadeTime);
+			FadeAlpha=(int)Mathf.Lerp(200,0,FadeTime);
 
 			gameObject.GetComponent<SpriteRenderer>().color = new Color32(255,255,255,(byte)FadeAlpha);
 

@@ -50,11 +50,11 @@ namespace UnityEngine
 			foreach (var m in scripts)
 				if (Runs(m) && !m.started) { m.started = true; Call(m, "Start"); }
 			foreach (var m in scripts)
-				if (Runs(m)) Call(m, "Update");
+				if (Runs(m) && m.started) Call(m, "Update");
 			foreach (var r in routines.ToArray())
 				if (r.frame < frame && now >= r.wakeAt && (!r.owner || !r.owner.gameObject.activeInHierarchy || !Step(r))) routines.Remove(r);
 			foreach (var m in scripts)
-				if (Runs(m)) Call(m, "LateUpdate");
+				if (Runs(m) && m.started) Call(m, "LateUpdate");
 			var cam = Camera.main;
 			foreach (var r in GameObject.scene.ToArray().SelectMany(g => g.All<Renderer>()))
 			{

@@ -29,8 +29,8 @@ public static class Host
 		if (!g) return name + " is not there";
 		var cam = Camera.main;
 		float unit = Screen.height / (2 * cam.orthographicSize);
+		if (!cam.Sees(g.transform.position)) return name + " is not on the screen";
 		var at = (g.transform.position - cam.transform.position) * unit;
-		if (Math.Abs(at.x) > Screen.width / 2f || Math.Abs(at.y) > Screen.height / 2f) return name + " is not on the screen";
 		Input.mousePosition = new Vector3(Screen.width / 2f + at.x, Screen.height / 2f + at.y, 0);
 		Input.mouseDown = true;
 		Engine.Frame(Step);

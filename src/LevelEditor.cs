@@ -33,12 +33,13 @@ public class LevelEditor : MonoBehaviour {
 	/// </summary>
 	public virtual void Save ()
 	{
+		var level = GetComponent<ClickOptions>().LevelNumber;
 		for (int x = 1; x < 8; x++)
 		{
 			for (int y = 3; y < 12; y++)
 			{
 				var module = Physics2D.OverlapPoint(new Vector2(x, y), 512);
-				PlayerPrefs.SetString(GetComponent<ClickOptions>().LevelNumber + " " + x + "x" + y, module != null ? module.name : "");
+				PlayerPrefs.SetString(level + " " + x + "x" + y, module != null ? module.name : "");
 			}
 		}
 		PlayerPrefs.Save();

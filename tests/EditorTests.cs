@@ -22,7 +22,7 @@ public class EditorTests
 		Level5();
 		PlayerPrefs.SetInt("LevelCounter", 2);
 		PlayerPrefs.SetInt("LevelDone5", 1);
-		GameObject.Find("Main Camera").GetComponent<CameraController>().show = true;
+		Play.Camera.GetComponent<CameraController>().show = true;
 		Play.Back();
 		Assert.Equal(0, Play.Click.LevelNumber);
 		Assert.Null(GameObject.FindWithTag("Level"));

@@ -86,7 +86,7 @@ public class MapTests
 	// The simulator (not written) would show CompleteAlert; the test shows it as the simulator would.
 	static void Complete()
 	{
-		GameObject.FindWithTag("MainCamera").GetComponent<CameraController>().CompleteAlert.gameObject.SetActive(true);
+		Play.Camera.GetComponent<CameraController>().CompleteAlert.gameObject.SetActive(true);
 		Play.Tap("CompleteAlert");
 		Host.Wait(2);
 	}
@@ -125,7 +125,7 @@ public class MapTests
 	public void Job15_AlertsCloseOnTap()
 	{
 		Play.ToMap();
-		GameObject.FindWithTag("MainCamera").GetComponent<CameraController>().HintAlert.gameObject.SetActive(true);
+		Play.Camera.GetComponent<CameraController>().HintAlert.gameObject.SetActive(true);
 		Play.Tap("HintPointsAlert");
 		Assert.False(Play.Shown("HintPointsAlert"));
 		Play.Tap("but1");

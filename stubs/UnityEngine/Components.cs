@@ -20,7 +20,8 @@ namespace UnityEngine
 			return new Vector3(c.x + (position.x - Screen.width / 2f) * unit, c.y + (position.y - Screen.height / 2f) * unit, c.z + position.z);
 		}
 
-		internal bool Sees(Vector3 point)
+		// Host-facing too: whether the point is in the camera's view.
+		public bool Sees(Vector3 point)
 		{
 			var c = transform.position;
 			return System.Math.Abs(point.x - c.x) <= orthographicSize * Screen.width / Screen.height && System.Math.Abs(point.y - c.y) <= orthographicSize;

@@ -211,12 +211,14 @@ public class ClickOptions : MonoBehaviour {
 						if (cell.GetComponent(typeof(Node49)) as Node49) {
 							SelectedNodeNumber = (cell.GetComponent(typeof(Node49)) as Node49).NodeCounter;
 						}
-						// An unfinished level plays the select effect and loads. A finished one
-						// loads and goes straight to the editor camera.
+						// An unfinished level plays the select effect and loads. Node's Selected also
+						// sends the editor camera; for a node without Node it is sent here. A finished
+						// one loads and goes straight to the editor camera.
 						if (!PlayerPrefs.HasKey("LevelDone" + SelectedNodeNumber)) {
 							cell.SendMessage("Selected");
 							node = cell.GetComponent(typeof(Node)) as Node;
 							if (node != null) GameObject.Find("Audio").SendMessage("NodeSelectPlay");
+							else GameObject.Find("Main Camera").SendMessage("EditorCam");
 							// LoadLevel reads the public cell field, not the local collider.
 							// Another click before the coroutine's first line runs would change
 							// which level loads.
@@ -441,6 +443,7 @@ public class ClickOptions : MonoBehaviour {
 	public IEnumerator LoadLevel() {
 		Node script = cell.GetComponent(typeof(Node)) as Node;
 		if (script != null) LevelNumber = (cell.GetComponent(typeof(Node)) as Node).NodeCounter;
+		else if (cell.GetComponent(typeof(Node49)) as Node49) LevelNumber = (cell.GetComponent(typeof(Node49)) as Node49).NodeCounter;
 		// Levels 1 and 2 always start from scratch. Their saved cells for x 1 to 7 and y 3 to 11
 		// are deleted before the level loads.
 		if (LevelNumber == 1 || LevelNumber == 2) {

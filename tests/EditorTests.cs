@@ -108,8 +108,15 @@ public class EditorTests
 		Assert.True(Play.Shown("MainObjective"));
 		Play.Back();
 		GameObject.Find("node1").AddComponent<Node49>().NodeCounter = 49;
-		Play.Tap("node1");
+		Play.Open(1);
 		Assert.Equal((49, 1), (Play.Click.SelectedNodeNumber, Play.Click.LevelNumber));
+		Play.Back();
+		var node5 = GameObject.Find("node5");
+		Object.Destroy(node5.GetComponent<Node>());
+		node5.AddComponent<Node49>().NodeCounter = 5;
+		Play.Open(5);
+		Assert.Equal((4f, 5), (Play.CameraX, Play.Click.LevelNumber));
+		Assert.True(Play.InputOn);
 	}
 
 	[Fact]

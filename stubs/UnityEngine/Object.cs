@@ -23,6 +23,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject g && g) g.Destroy();
+			else if (obj is Component c) c.gameObject.components.Remove(c);
 		}
 
 		// Copies the object, its children and components; fields that referred inside the original point at the copies.

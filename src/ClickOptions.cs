@@ -35,7 +35,6 @@ public class ClickOptions : MonoBehaviour {
 	
 	public void Update() {
 		
-		bool active = true;
 		float positionX;
 		if (Input.GetKeyDown(KeyCode.Escape)) {
 			positionX = gameObject.transform.position.x;
@@ -122,17 +121,14 @@ public class ClickOptions : MonoBehaviour {
 					// The page buttons do nothing while a SoundMenu is open. Each one shows one of
 					// Nodes1 to Nodes3 at y 6.5 and parks the others at -14.5 or -34.5.
 					if (SoundMenus.Length == 0) {	
-						float nodes1Y = -14.5f;
 						Vector3 nodes1Pos = GameObject.Find("Nodes1").transform.position;
-						nodes1Pos.y = nodes1Y;
+						nodes1Pos.y = -14.5f;
 						GameObject.Find("Nodes1").transform.position = nodes1Pos;
-						float nodes2Y = 6.5f;
 						Vector3 nodes2Pos = GameObject.Find("Nodes2").transform.position;
-						nodes2Pos.y = nodes2Y;
+						nodes2Pos.y = 6.5f;
 						GameObject.Find("Nodes2").transform.position = nodes2Pos;
-						float nodes3Y = -34.5f;
 						Vector3 nodes3Pos = GameObject.Find("Nodes3").transform.position;
-						nodes3Pos.y = nodes3Y;
+						nodes3Pos.y = -34.5f;
 						GameObject.Find("Nodes3").transform.position = nodes3Pos;
 						GameObject.Find("Audio").SendMessage("BrowseMenuPlay");
 					}	
@@ -140,17 +136,14 @@ public class ClickOptions : MonoBehaviour {
 				if (cell.name == "but2") {
 					SoundMenus = GameObject.FindGameObjectsWithTag("SoundMenu");
 					if (SoundMenus.Length == 0) {
-						float nodes1Y = 6.5f;
 						Vector3 nodes1Pos = GameObject.Find("Nodes1").transform.position;
-						nodes1Pos.y = nodes1Y;
+						nodes1Pos.y = 6.5f;
 						GameObject.Find("Nodes1").transform.position = nodes1Pos;
-						float nodes2Y = -14.5f;
 						Vector3 nodes2Pos = GameObject.Find("Nodes2").transform.position;
-						nodes2Pos.y = nodes2Y;
+						nodes2Pos.y = -14.5f;
 						GameObject.Find("Nodes2").transform.position = nodes2Pos;
-						float nodes3Y = -34.5f;
 						Vector3 nodes3Pos = GameObject.Find("Nodes3").transform.position;
-						nodes3Pos.y = nodes3Y;
+						nodes3Pos.y = -34.5f;
 						GameObject.Find("Nodes3").transform.position = nodes3Pos;
 						GameObject.Find("Audio").SendMessage("BrowseMenuPlay");
 					}
@@ -158,17 +151,14 @@ public class ClickOptions : MonoBehaviour {
 				if (cell.name == "but4") {
 					SoundMenus = GameObject.FindGameObjectsWithTag("SoundMenu");
 					if (SoundMenus.Length == 0) {
-						float nodes1Y = 6.5f;
 						Vector3 nodes1Pos = GameObject.Find("Nodes1").transform.position;
-						nodes1Pos.y = nodes1Y;
+						nodes1Pos.y = 6.5f;
 						GameObject.Find("Nodes1").transform.position = nodes1Pos;
-						float nodes2Y = -14.5f;
 						Vector3 nodes2Pos = GameObject.Find("Nodes2").transform.position;
-						nodes2Pos.y = nodes2Y;
+						nodes2Pos.y = -14.5f;
 						GameObject.Find("Nodes2").transform.position = nodes2Pos;
-						float nodes3Y = -34.5f;
 						Vector3 nodes3Pos = GameObject.Find("Nodes3").transform.position;
-						nodes3Pos.y = nodes3Y;
+						nodes3Pos.y = -34.5f;
 						GameObject.Find("Nodes3").transform.position = nodes3Pos;
 						GameObject.Find("Audio").SendMessage("BrowseMenuPlay");
 					}
@@ -176,17 +166,14 @@ public class ClickOptions : MonoBehaviour {
 				if (cell.name == "sandbox_button") {
 					SoundMenus = GameObject.FindGameObjectsWithTag("SoundMenu");
 					if (SoundMenus.Length == 0) {
-						float nodes1Y = -34.5f;
 						Vector3 nodes1Pos = GameObject.Find("Nodes1").transform.position;
-						nodes1Pos.y = nodes1Y;
+						nodes1Pos.y = -34.5f;
 						GameObject.Find("Nodes1").transform.position = nodes1Pos;
-						float nodes2Y = -14.5f;
 						Vector3 nodes2Pos = GameObject.Find("Nodes2").transform.position;
-						nodes2Pos.y = nodes2Y;
+						nodes2Pos.y = -14.5f;
 						GameObject.Find("Nodes2").transform.position = nodes2Pos;
-						float nodes3Y = 6.5f;
 						Vector3 nodes3Pos = GameObject.Find("Nodes3").transform.position;
-						nodes3Pos.y = nodes3Y;
+						nodes3Pos.y = 6.5f;
 						GameObject.Find("Nodes3").transform.position = nodes3Pos;
 						GameObject.Find("Audio").SendMessage("BrowseMenuPlay");
 					}
@@ -235,12 +222,12 @@ public class ClickOptions : MonoBehaviour {
 				SoundMenus = GameObject.FindGameObjectsWithTag("Tutorial");
 				if (SoundMenus.Length == 0 && cell.tag == "Options") {
 					if (cell.name == "options") {
-						if (Var.simulate == active) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
+						if (Var.simulate) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
 						GameObject.Find("Main Camera").SendMessage("Options");
 						GameObject.Find("Audio").SendMessage("MainMenuPlay");
 					}
-					if (cell.name == "build" && Var.simulate == active) {
-						if (Var.simulate == active) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
+					if (cell.name == "build" && Var.simulate) {
+						if (Var.simulate) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
 						GameObject.Find("Main Camera").SendMessage("BuildMode");
 						Var.simulate = false;
 						Var.step = false;
@@ -250,7 +237,7 @@ public class ClickOptions : MonoBehaviour {
 					if (cell.name == "hint" && Var.collision == false && Var.orderError == false && Var.moduleError == false && LevelNumber < 73) {
 						SoundMenus = GameObject.FindGameObjectsWithTag("SoundMenu");
 						if (SoundMenus.Length == 0) {
-							if (Var.simulate == active) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
+							if (Var.simulate) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
 							// The save happens only when the simulation is not running, so
 							// placements are not saved mid-run.
 							if (Var.simulate == false) gameObject.SendMessage("Save");
@@ -307,7 +294,7 @@ public class ClickOptions : MonoBehaviour {
 						if (cell.name == "play" && Var.collision == false && Var.orderError == false && Var.moduleError == false) {
 							// If the game is in step mode, pressing a play speed also advances one
 							// step before the new speed takes effect.
-							if (Var.step == active) {
+							if (Var.step) {
 								Var.nextStep = true;
 							}
 							Var.speed = 3;
@@ -315,7 +302,7 @@ public class ClickOptions : MonoBehaviour {
 							GameObject.Find("Audio").SendMessage("PlayPlay");
 						}
 						if (cell.name == "play2" && Var.collision == false && Var.orderError == false && Var.moduleError == false) {
-							if (Var.step == active) {
+							if (Var.step) {
 								Var.nextStep = true;
 							}
 							Var.speed = 6;	
@@ -323,7 +310,7 @@ public class ClickOptions : MonoBehaviour {
 							GameObject.Find("Audio").SendMessage("PlayPlay");
 						}
 						if (cell.name == "play3" && Var.collision == false && Var.orderError == false && Var.moduleError == false) {
-							if (Var.step == active) {
+							if (Var.step) {
 								Var.nextStep = true;
 							}
 							Var.speed = 10;				
@@ -421,7 +408,7 @@ public class ClickOptions : MonoBehaviour {
 				// Tapping any error alert on release stops the simulation and goes back to build
 				// mode.
 				if (cellUp.name == "OrderAlert" || cellUp.name == "CollisionAlert" || cellUp.name == "ModuleAlert") {
-					if (Var.simulate == active) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
+					if (Var.simulate) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
 					GameObject.Find("Main Camera").SendMessage("BuildMode");
 					Var.simulate = false;
 					Var.step = false;
@@ -430,8 +417,8 @@ public class ClickOptions : MonoBehaviour {
 			}
 			// cellObj comes from the last press. A release with no earlier press on an object does
 			// not stop the simulation.
-			if (cellObjUp != null && cellObj != null && Var.simulate == active) {
-				if (Var.simulate == active) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
+			if (cellObjUp != null && cellObj != null && Var.simulate) {
+				if (Var.simulate) GameObject.Find("SimulateMenu").SendMessage("StepInactive");
 				GameObject.Find("Main Camera").SendMessage("BuildMode");
 				Var.simulate = false;
 				Var.step = false;
@@ -442,7 +429,7 @@ public class ClickOptions : MonoBehaviour {
 	
 	public IEnumerator LoadLevel() {
 		Node script = cell.GetComponent(typeof(Node)) as Node;
-		if (script != null) LevelNumber = (cell.GetComponent(typeof(Node)) as Node).NodeCounter;
+		if (script != null) LevelNumber = script.NodeCounter;
 		else if (cell.GetComponent(typeof(Node49)) as Node49) LevelNumber = (cell.GetComponent(typeof(Node49)) as Node49).NodeCounter;
 		// Levels 1 and 2 always start from scratch. Their saved cells for x 1 to 7 and y 3 to 11
 		// are deleted before the level loads.

@@ -51,8 +51,7 @@ public class CameraController : MonoBehaviour {
 
 	public virtual void Update () {
 
-		var fon = true;
-		if ((fallOn==fon)&&(FadeAlpha<255))
+		if ((fallOn)&&(FadeAlpha<255))
 		{
 			// Fade lasts about 1/(1.4*speed) seconds; at speed 1 that is roughly 0.71 s.
 			FadeTime+=Time.deltaTime*1.4f*speed;
@@ -83,20 +82,20 @@ public class CameraController : MonoBehaviour {
 				if (clear==true)
 				{
 					var objs = GameObject.FindGameObjectsWithTag("Node");
-					foreach (var ua in objs)
+					foreach (var node in objs)
 					{
-						ua.SendMessage("Init2");
+						node.SendMessage("Init2");
 					}
 
 					objs = GameObject.FindGameObjectsWithTag("Connector");
-					foreach (var ub in objs)
+					foreach (var connector in objs)
 					{
 						// Connector objects are matched by name against the saved level counter,
 						// so connector names must be the level number as text.
-						if (string.Empty+PlayerPrefs.GetInt("LevelCounter")==ub.name) {ub.GetComponent<SpriteRenderer>().color = new Color32(188,215,0,(byte)255);}
+						if (string.Empty+PlayerPrefs.GetInt("LevelCounter")==connector.name) {connector.GetComponent<SpriteRenderer>().color = new Color32(188,215,0,255);}
 						// The wires lookup happens once per connector; with no connectors
 						// UnlockWires is never sent.
-						var w = GameObject.Find("wires"); w.SendMessage("UnlockWires");
+						GameObject.Find("wires").SendMessage("UnlockWires");
 					}
 
 					gameObject.GetComponent<ClickOptions>().LevelNumber = 0; 
@@ -234,9 +233,9 @@ public class CameraController : MonoBehaviour {
 		gameObject.GetComponent<ClickOptions>().enabled = false;
 		clear = true;
 		var objs = GameObject.FindGameObjectsWithTag("Node");
-		foreach (var ua in objs)
+		foreach (var node in objs)
 		{
-			ua.SendMessage("Init");
+			node.SendMessage("Init");
 		}
 		GameObject.Find("Audio").SendMessage("TransitionPlay");
 		
@@ -277,33 +276,32 @@ public class CameraController : MonoBehaviour {
 	{
 		Object.Destroy(GameObject.FindWithTag("Level"));
 		var objs = GameObject.FindGameObjectsWithTag("Obj");
-		foreach (var ua in objs)
+		foreach (var obj in objs)
 		{
-			Object.Destroy(ua.gameObject);
+			Object.Destroy(obj.gameObject);
 		}
 
 		CompleteAlert.gameObject.SetActive(false);
 
 		objs = GameObject.FindGameObjectsWithTag("Unit");
-		foreach (var ub in objs)
+		foreach (var unit in objs)
 		{
-			Object.Destroy(ub.gameObject);
+			Object.Destroy(unit.gameObject);
 		}
 
 		objs = GameObject.FindGameObjectsWithTag("Block");
-		foreach (var uc in objs)
+		foreach (var block in objs)
 		{
-			if (uc.name!="OUTBlock"){ Object.Destroy(uc.gameObject);}
+			if (block.name!="OUTBlock"){ Object.Destroy(block.gameObject);}
 		}
 	}
 
 	/// <summary>
-	/// Shows the hint alert at most once per set of show.
+	/// Shows the hint alert once each time show is set.
 	/// </summary>
 	public virtual void ShowHintPoints ()
 	{
-		var f = true;
-		if (show==f)
+		if (show)
 		{
 			show = false;
 			HintAlert.gameObject.SetActive(true);

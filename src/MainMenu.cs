@@ -22,9 +22,9 @@ public class MainMenu : MonoBehaviour {
 	public virtual void NodeEditor ()
 	{
 		var objs = GameObject.FindGameObjectsWithTag("Node");
-		foreach (var ua in objs)
+		foreach (var node in objs)
 		{
-			ua.SendMessage("Init2");
+			node.SendMessage("Init2");
 		}
 	}
 }

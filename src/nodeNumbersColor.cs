@@ -13,8 +13,7 @@ public class nodeNumbersColor : MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		var f = true;
-		if ((fallOn==f)&&(FadeAlpha<200))
+		if ((fallOn)&&(FadeAlpha<200))
 		{
 			FadeTime+=Time.deltaTime*1.4f*speed;
 			FadeAlpha=(int)Mathf.Lerp(0,200,FadeTime);

@@ -15,31 +15,31 @@ public class objIconsCollider : MonoBehaviour {
 		// Each icon is optional; missing icons are skipped rather than failing.
 		var ico = GameObject.Find("pusher_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("rotator_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("mover_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("spiner_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("rp_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("switcher_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		ico = GameObject.Find("swapper_icon"); if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = true;
+			ico.GetComponent<Collider2D>().enabled = true;
 		}
 		// ResetCells runs after all colliders change, whether or not any icon was found.
 		GameObject.Find("Main Camera").SendMessage("ResetCells");
@@ -51,31 +51,31 @@ public class objIconsCollider : MonoBehaviour {
 	{
 		var ico = GameObject.Find("pusher_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("rotator_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("mover_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("spiner_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("rp_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("switcher_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		ico = GameObject.Find("swapper_icon");if (ico!=null)
 		{
-			ico.GetComponent<Collider2D>().collider2D.enabled = false;
+			ico.GetComponent<Collider2D>().enabled = false;
 		}
 		GameObject.Find("Main Camera").SendMessage("ResetCells");
 	}

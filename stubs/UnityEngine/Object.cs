@@ -140,7 +140,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public string tag => gameObject.tag;
-		public Collider2D collider2D => GetComponent<Collider2D>();
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }

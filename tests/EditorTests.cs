@@ -17,7 +17,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job3_ReturnToMapClearsTheLevelAndLightsProgress()
+	public void ReturnToMapClearsTheLevelAndLightsProgress()
 	{
 		Level5();
 		PlayerPrefs.SetInt("LevelCounter", 2);
@@ -36,7 +36,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job6_VolumeButtons()
+	public void VolumeButtons()
 	{
 		Play.ToMap();
 		Play.Tap("optionsMenu");
@@ -51,7 +51,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job7_OptionsWindow()
+	public void OptionsWindow()
 	{
 		Play.ToMap();
 		var nodes = GameObject.FindGameObjectsWithTag("Node").Select(n => n.GetComponent<Collider2D>()).ToArray();
@@ -80,7 +80,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job10_OpenALevel()
+	public void OpenALevel()
 	{
 		Play.ToMap();
 		PlayerPrefs.SetString("1 4x7", "pusher");
@@ -120,7 +120,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job11_HintScreenSpendsAPoint()
+	public void HintScreenSpendsAPoint()
 	{
 		Level5();
 		PlayerPrefs.SetInt("HintPoints", 1);
@@ -158,7 +158,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job12_BuildAndSimulate()
+	public void BuildAndSimulate()
 	{
 		Level5();
 		Play.Tap("simulate");
@@ -199,7 +199,7 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void Job13_InGameMenu()
+	public void InGameMenu()
 	{
 		Level5();
 		Play.Tap("options");

@@ -7,7 +7,7 @@ public class MapTests
 	static float PageY(int page) { return GameObject.Find("Nodes" + page).transform.position.y; }
 
 	[Fact]
-	public void Job2_FadeDarkensMovesLightensAndGivesInputBack()
+	public void FadeDarkensMovesLightensAndGivesInputBack()
 	{
 		Host.Start(1920, 1080);
 		var fade = GameObject.Find("FadeSprite").GetComponent<SpriteRenderer>();
@@ -25,7 +25,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job5_BackKeyOnEachScreen()
+	public void BackKeyOnEachScreen()
 	{
 		Play.ToMap();
 		Play.Open(5);
@@ -47,7 +47,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job8And9_IntroPagesAndOutro()
+	public void IntroPagesAndOutro()
 	{
 		Play.ToMap();
 		Assert.False(Play.Shown("INTRO"));
@@ -98,7 +98,7 @@ public class MapTests
 	[InlineData(49, 60, 50, 1)]
 	[InlineData(49, 5, 50, 0)]
 	[InlineData(72, 73, 72, 1)]
-	public void Job14_CompleteLevelPaysEachHintPointOnce(int counter, int level, int counterAfter, int points)
+	public void CompleteLevelPaysEachHintPointOnce(int counter, int level, int counterAfter, int points)
 	{
 		Play.ToMap();
 		PlayerPrefs.SetInt("LevelCounter", counter);
@@ -122,7 +122,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job15_AlertsCloseOnTap()
+	public void AlertsCloseOnTap()
 	{
 		Play.ToMap();
 		Play.Camera.GetComponent<CameraController>().HintAlert.gameObject.SetActive(true);
@@ -136,7 +136,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job15_NumbersFadeInHoldAndFadeOutFrom200()
+	public void NumbersFadeInHoldAndFadeOutFrom200()
 	{
 		Play.ToMap();
 		var numbers = GameObject.Find("nodesNumbers1").GetComponent<SpriteRenderer>();
@@ -149,7 +149,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job16_IconCollidersOffAndOn()
+	public void IconCollidersOffAndOn()
 	{
 		Host.Start(1920, 1080);
 		var icons = GameObject.Find("ModuleIcons");
@@ -161,7 +161,7 @@ public class MapTests
 	}
 
 	[Fact]
-	public void Job17_SandboxUnlocksAt32AtStartAndInView()
+	public void SandboxUnlocksAt32AtStartAndInView()
 	{
 		var file = System.IO.Path.GetTempFileName();
 		Play.ToMap();

@@ -8,7 +8,7 @@ public class StartTests
 	[InlineData(1920, 1080, 6.7f)]
 	[InlineData(1024, 768, 6.4f)]
 	[InlineData(1080, 2340, 6.7f)]
-	public void Job1_StartFitsTheScreen(int width, int height, float size)
+	public void StartFitsTheScreen(int width, int height, float size)
 	{
 		Host.Start(width, height);
 		Assert.Equal(size, Camera.main.orthographicSize);
@@ -16,7 +16,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void Job18_AtMostOneSimulateButtonShowsActive()
+	public void AtMostOneSimulateButtonShowsActive()
 	{
 		Host.Start(1920, 1080);
 		var menu = GameObject.Find("BotMenu").GetComponent<BotMenu>().SimulateMenu.gameObject;
@@ -36,7 +36,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void Job19_InitBarStartsAndFinishesOnOne()
+	public void InitBarStartsAndFinishesOnOne()
 	{
 		Host.Start(1920, 1080);
 		var bar = GameObject.Find("InitBar");
@@ -53,7 +53,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void Job20_FadeSpriteFollowsGearTurnsCounterSorts()
+	public void FadeSpriteFollowsGearTurnsCounterSorts()
 	{
 		Host.Start(1920, 1080);
 		var fade = GameObject.Find("FadeSprite").transform;

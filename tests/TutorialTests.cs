@@ -4,7 +4,7 @@ using Xunit;
 public class TutorialTests
 {
 	[Fact]
-	public void Job4_Levels1And2ShowTheirTutorialOnEachVisitThenGiveInputBack()
+	public void Levels1And2ShowTheirTutorialOnEachVisitThenGiveInputBack()
 	{
 		Play.ToMap();
 		foreach (var (level, panel) in new[] { (1, "MainObjective"), (2, "Tutorial2Panel"), (2, "Tutorial2Panel") })
@@ -20,7 +20,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void Job4_Level3TeachesHintsOnceAndInputComesBackAfterTwoFades()
+	public void Level3TeachesHintsOnceAndInputComesBackAfterTwoFades()
 	{
 		Play.ToMap();
 		Play.Open(3);
@@ -40,7 +40,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void Job4_Levels5And32ShowTheirTutorialOnceWithInputOn()
+	public void Levels5And32ShowTheirTutorialOnceWithInputOn()
 	{
 		Play.ToMap();
 		Play.Tap("but1");
@@ -56,7 +56,7 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void Job11_GetHintWithNoPointShowsHintTextForTwoSeconds()
+	public void GetHintWithNoPointShowsHintTextForTwoSeconds()
 	{
 		Play.ToMap();
 		Play.Open(5);

@@ -37,7 +37,6 @@ public class LockRot : MonoBehaviour
         base.transform.position = position;
         // LookRotation(forward, up) is the identity rotation, so the object always faces world +Z
         // and never turns with the target.
-        Quaternion rotation = Quaternion.LookRotation(Vector3.forward, Vector3.up);
-        base.transform.rotation = rotation;
+        base.transform.rotation = Quaternion.LookRotation(Vector3.forward, Vector3.up);
     }
 }

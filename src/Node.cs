@@ -10,7 +10,7 @@ public class Node : MonoBehaviour {
 	/// </summary>
 	public virtual void Selected ()
 	{
-		GetComponent<SpriteRenderer>().color = new Color32(188,215,0,(byte)255);
+		GetComponent<SpriteRenderer>().color = new Color32(188,215,0,255);
 		GameObject.Find("Main Camera").SendMessage("EditorCam");
 	}
 
@@ -22,7 +22,7 @@ public class Node : MonoBehaviour {
 	public virtual void Init2 ()
 	{
 		GetComponent<Collider2D>().enabled = true;
-		if (PlayerPrefs.HasKey("LevelDone"+NodeCounter)) {GetComponent<SpriteRenderer>().color = new Color32(188,215,0,(byte)255);}
+		if (PlayerPrefs.HasKey("LevelDone"+NodeCounter)) {GetComponent<SpriteRenderer>().color = new Color32(188,215,0,255);}
 		else {GetComponent<SpriteRenderer>().color = Color.white;}
 	}
 }

@@ -10,7 +10,7 @@ public class wires : MonoBehaviour {
 	{
 		foreach (Transform wire in transform)
 		{
-			if (int.Parse(wire.name)<=PlayerPrefs.GetInt("LevelCounter")) {wire.GetComponent<SpriteRenderer>().color = new Color32(188,215,0,(byte)255);}
+			if (int.Parse(wire.name)<=PlayerPrefs.GetInt("LevelCounter")) {wire.GetComponent<SpriteRenderer>().color = new Color32(188,215,0,255);}
 		}
 	}
 }
